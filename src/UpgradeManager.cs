@@ -126,9 +126,9 @@ public class UpgradeManager : MonoBehaviour {
 		PurchaseRestlessButton.onClick.AddListener (TryUpgradeRestless);
 
 		restlessLevel = PPM.LoadRestlessLevel () != 0 ? PPM.LoadRestlessLevel() : 1;
-		// Restless grows linearly, as a purchase computes it: level 1 gives 3, and level 2 gives 6.
-		restlessMultiplier = (restlessLevel) * 3;
-		nextRestlessMultiplier = ((restlessLevel + 1) * 3);
+		// Restless uses the same triangular formula as speed when it is loaded.
+		restlessMultiplier = (restlessLevel * (restlessLevel + 1)) / 2;
+		nextRestlessMultiplier = ((restlessLevel + 1) * (restlessLevel + 2)) / 2;
 		restlessUpgradePrice = ((restlessMultiplier) * (restlessLevel) * 200);
 
 		TM.UpdateRestlessUpgradeTexts ();
@@ -443,9 +443,10 @@ public class UpgradeManager : MonoBehaviour {
 
 			PPM.SaveRestlessLevel (restlessLevel);
 
-			// The same linear rule as Start, so a restart shows the same figures.
-			restlessMultiplier = (restlessLevel) * 3;
-			nextRestlessMultiplier = ((restlessLevel + 1) * 3);
+			// After a purchase, the restless multiplier and price are recomputed with the same
+			// triangular formula as Start, so a restart shows the same figures.
+			restlessMultiplier = (restlessLevel * (restlessLevel + 1)) / 2;
+			nextRestlessMultiplier = ((restlessLevel + 1) * (restlessLevel + 2)) / 2;
 
 			restlessUpgradePrice = ((restlessMultiplier) * (restlessLevel) * 200);
 

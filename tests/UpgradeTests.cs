@@ -12,8 +12,8 @@ public class UpgradeTests
         scene.UM.PurchaseGreaseButton.onClick.Invoke();
         scene.UM.PurchaseRestlessButton.onClick.Invoke();
 
-        Assert.Equal(600, scene.PPM.LoadCoinsAmount());
-        Assert.Equal("600", scene.TM.CoinsText.text);
+        Assert.Equal(1000, scene.PPM.LoadCoinsAmount());
+        Assert.Equal("1k", scene.TM.CoinsText.text);
         Assert.Equal(new[] { 2, 2, 2 }, new[] { scene.PPM.LoadSpeedLevel(), scene.PPM.LoadGreaseLevel(), scene.PPM.LoadRestlessLevel() });
         Assert.Equal("Level 2", scene.TM.SpeedLevelText.text);
         Assert.Equal("1.2k", scene.TM.UpgradeSpeedPriceText.text);
@@ -39,7 +39,7 @@ public class UpgradeTests
         var scene = Game.Start(coins: 5000);
         scene.UM.PurchaseRestlessButton.onClick.Invoke();
         string before = RestlessFigures(scene);
-        Assert.StartsWith("2 6 9 2400 ", before);
+        Assert.StartsWith("2 3 6 1200 ", before);
 
         Assert.Equal(before, RestlessFigures(Game.Restart()));
     }
