@@ -149,11 +149,13 @@ public class UpgradeManager : MonoBehaviour {
 
 	public void ChageBtnsToGrey()
 	{
+		StopCoroutine("MoveUpPanel");
 		StartCoroutine("MoveDownPanel");
 	}
 
 	public void ChageBtnsToColors()
 	{
+		StopCoroutine("MoveDownPanel");
 		StartCoroutine("MoveUpPanel");
 	}
 

@@ -96,5 +96,12 @@ public class UpgradeTests
         FrameLoop.Run(1f);
         Assert.Equal(open, panel.position);
         Assert.Equal(2, scene.SC.OpenShopPanelSound.timesPlayed);
+
+        // Opened again while still closing, the panel goes back up and stays.
+        scene.CloseShopButton.onClick.Invoke();
+        FrameLoop.Run(0.1f);
+        scene.OpenShopButton.onClick.Invoke();
+        FrameLoop.Run(1f);
+        Assert.Equal(open, panel.position);
     }
 }

@@ -25,6 +25,8 @@ namespace UnityEngine
         {
             public IEnumerator body;
             public double resumeAt;
+            public MonoBehaviour owner;
+            public string method;
         }
 
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -73,7 +75,8 @@ namespace UnityEngine
             }
 
             foreach (var routine in routines.Where(r => r.resumeAt <= time + Epsilon).ToList())
-                Step(routine);
+                if (routines.Contains(routine))
+                    Step(routine);
         }
 
         internal static void Add(MonoBehaviour behaviour)
@@ -88,11 +91,16 @@ namespace UnityEngine
         }
 
         /// <summary>As in the engine, a coroutine runs at once up to its first yield.</summary>
-        internal static void StartRoutine(IEnumerator body)
+        internal static void StartRoutine(IEnumerator body, MonoBehaviour owner = null, string method = null)
         {
-            var routine = new Routine { body = body };
+            var routine = new Routine { body = body, owner = owner, method = method };
             routines.Add(routine);
             Step(routine);
+        }
+
+        internal static void StopRoutines(MonoBehaviour owner, string method)
+        {
+            routines.RemoveAll(r => r.owner == owner && r.method == method);
         }
 
         static void Step(Routine routine)

@@ -18,7 +18,13 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            StartCoroutine((IEnumerator)FrameLoop.Send(this, methodName));
+            FrameLoop.StartRoutine((IEnumerator)FrameLoop.Send(this, methodName), this, methodName);
+        }
+
+        /// <summary>Stops every coroutine this script started by that name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            FrameLoop.StopRoutines(this, methodName);
         }
 
         public void StartCoroutine(IEnumerator routine)
