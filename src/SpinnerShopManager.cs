@@ -258,8 +258,8 @@ public class SpinnerShopManager : MonoBehaviour
         Spinners[buttonId].transform.GetChild(3).GetComponent<Image>().color = col;
 
         // Only entries below spinnerLevel are unlocked, so only their overlays are made
-        // transparent.
-        for (int i = 0; i < spinnerLevel; i++)
+        // transparent; while levelAdded, the last of them still waits for its unlock.
+        for (int i = 0; i < (levelAdded ? spinnerLevel - 1 : spinnerLevel); i++)
         {
             if ((i != buttonId) && (i < Spinners.Length))
             {

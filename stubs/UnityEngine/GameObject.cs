@@ -10,11 +10,12 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>Removes a component from its object, so GetComponent no longer finds it.</summary>
+        /// <summary>Removes a component from its object, so GetComponent no longer finds it; any
+        /// other object, such as a texture, holds no engine memory here to free.</summary>
         public static void Destroy(Object obj)
         {
-            var component = (Component)obj;
-            component.gameObject.components.Remove(component);
+            if (obj is Component component)
+                component.gameObject.components.Remove(component);
         }
     }
 
