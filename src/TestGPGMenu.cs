@@ -118,7 +118,7 @@ public class TestGPGMenu : MonoBehaviour {
 
 		// Counts how many achievements to unlock, from 0 below spinner level 5 up to 10 at level
 		// 60 or above.
-		int loneVariable = 0;
+		int achievementCount = 0;
 
 		if (Social.localUser.authenticated) 
 		{
@@ -127,49 +127,49 @@ public class TestGPGMenu : MonoBehaviour {
 				// For unlocking achievement
 				if (PPM.LoadSpinnerLevel () >= 60)
 				{
-					loneVariable = 10;
+					achievementCount = 10;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 50)
 				{
-					loneVariable = 9;
+					achievementCount = 9;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 45)
 				{
-					loneVariable = 8;
+					achievementCount = 8;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 40)
 				{
-					loneVariable = 7;
+					achievementCount = 7;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 35)
 				{
-					loneVariable = 6;
+					achievementCount = 6;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 30)
 				{
-					loneVariable = 5;
+					achievementCount = 5;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 20)
 				{
-					loneVariable = 4;
+					achievementCount = 4;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 15)
 				{
-					loneVariable = 3;
+					achievementCount = 3;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 10)
 				{
-					loneVariable = 2;
+					achievementCount = 2;
 				}
 				else if (PPM.LoadSpinnerLevel () >= 5)
 				{
-					loneVariable = 1;
+					achievementCount = 1;
 				}
 
 				// Unlocks the first N entries of achiveList in order, so achiveList must hold at
 				// least 10 ids in threshold order. Re-reporting an achievement that is already
 				// unlocked repeats the request.
-				for (int i = 0; i < loneVariable; i++) 
+				for (int i = 0; i < achievementCount; i++) 
 				{
 					Social.ReportProgress(achiveList[i], 100, (bool success) =>
 						{});
