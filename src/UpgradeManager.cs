@@ -96,12 +96,12 @@ public class UpgradeManager : MonoBehaviour {
 			
 		// The arrow is the second child of the shop button's first child. Changing the prefab
 		// hierarchy breaks this lookup and the matching ones in the animate coroutines.
-		var speedShopBtn = SpeedShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
-		var speedArrowColor = speedShopBtn.GetComponent<Image>().color;
+		var speedArrow = SpeedShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
+		var speedArrowColor = speedArrow.GetComponent<Image>().color;
 		// Arrows start hidden. CheckIfUpgradeAvailable below makes them visible only for upgrades
 		// the player can afford.
 		speedArrowColor.a = 0f;
-		speedShopBtn.GetComponent<Image>().color = speedArrowColor;
+		speedArrow.GetComponent<Image>().color = speedArrowColor;
 
 		// ========================== UPGRADE GREASE ==========================
 
@@ -116,10 +116,10 @@ public class UpgradeManager : MonoBehaviour {
 
 		TM.UpdateGreaseUpgradeTexts ();
 
-		var greaseShopBtn = GreaseShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
-		var greaseArrowColor = greaseShopBtn.GetComponent<Image>().color;
+		var greaseArrow = GreaseShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
+		var greaseArrowColor = greaseArrow.GetComponent<Image>().color;
 		greaseArrowColor.a = 0f;
-		greaseShopBtn.GetComponent<Image>().color = greaseArrowColor;
+		greaseArrow.GetComponent<Image>().color = greaseArrowColor;
 
 		// ===================== UPGRADE RESTLESS ========================
 
@@ -133,10 +133,10 @@ public class UpgradeManager : MonoBehaviour {
 
 		TM.UpdateRestlessUpgradeTexts ();
 
-		var restlessShopBtn = RestlessShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
-		var restlessArrowColor = restlessShopBtn.GetComponent<Image>().color;
+		var restlessArrow = RestlessShopButton.transform.GetChild(0).transform.GetChild(1).gameObject;
+		var restlessArrowColor = restlessArrow.GetComponent<Image>().color;
 		restlessArrowColor.a = 0f;
-		restlessShopBtn.GetComponent<Image>().color = restlessArrowColor;
+		restlessArrow.GetComponent<Image>().color = restlessArrowColor;
 
 		// ====================== END UPGRADES ===========================
 
