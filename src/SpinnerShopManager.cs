@@ -72,7 +72,7 @@ public class SpinnerShopManager : MonoBehaviour
         // Higher levels fill more slowly. Example: angularVelocity 5000 at level 2 adds 5000 /
         // 2,000,000 = 0.0025 per frame, about 400 frames to fill. Image clamps fillAmount to 0..1,
         // so the == 1 test below can match.
-        LevelFillImage.fillAmount += ((float)SpinnerControl.angularVelocity / (spinnerLevel * 1000000));
+        LevelFillImage.fillAmount += (SpinnerControl.angularVelocity / (spinnerLevel * 1000000));
 
 
         // levelAdded stops the level from rising every frame while the bar stays full. It is

@@ -100,7 +100,7 @@ public class TestGPGMenu : MonoBehaviour {
 		// When the player is not signed in, the score is dropped rather than queued.
 		if (Social.localUser.authenticated) {
 
-			Social.ReportScore ((long)value, leaderboard, (bool success) =>
+			Social.ReportScore (value, leaderboard, (bool success) =>
 				{
 					if (success) {
 					} 

@@ -98,7 +98,7 @@ public class TextManager : MonoBehaviour {
     {
         if (PPM.LoadCoinsAmount() >= 1000)
         {
-            float c = (float)PPM.LoadCoinsAmount();
+            float c = PPM.LoadCoinsAmount();
             // The "###.#" format keeps one decimal and drops the point when the value is whole, so
             // 1234 shows as "1.2k" and 2000 as "2k". Values below 1000 fall to the else branch as
             // plain integers.
@@ -130,7 +130,7 @@ public class TextManager : MonoBehaviour {
     {
         if (SpinnerControl.spinCounter >= 1000)
         {
-            float s = (float)SpinnerControl.spinCounter;
+            float s = SpinnerControl.spinCounter;
             SpinsAmountText.text = (s / 1000f).ToString("###.#") + "k";
         }
         else
@@ -179,7 +179,7 @@ public class TextManager : MonoBehaviour {
 
         if (UpgradeManager.speedUpgradePrice >= 1000)
         {
-            float pR = (float)UpgradeManager.speedUpgradePrice;
+            float pR = UpgradeManager.speedUpgradePrice;
             UpgradeSpeedPriceText.text = (pR / 1000f).ToString("###.#") + "k";
         }
         else
@@ -196,7 +196,7 @@ public class TextManager : MonoBehaviour {
 
         if (UpgradeManager.greaseUpgradePrice >= 1000)
         {
-            float pR = (float)UpgradeManager.greaseUpgradePrice;
+            float pR = UpgradeManager.greaseUpgradePrice;
             UpgradeGreasePriceText.text = (pR / 1000f).ToString("###.#") + "k";
         }
         else
@@ -216,7 +216,7 @@ public class TextManager : MonoBehaviour {
 
         if (UpgradeManager.restlessUpgradePrice >= 1000)
         {
-            float pR = (float)UpgradeManager.restlessUpgradePrice;
+            float pR = UpgradeManager.restlessUpgradePrice;
             UpgradeRestlessPriceText.text = (pR / 1000f).ToString("###.#") + "k";
         }
         else
@@ -231,7 +231,7 @@ public class TextManager : MonoBehaviour {
         // Zero or negative amounts take the plain branch.
         if (coinsEarned >= 1000)
         {
-            float cE = (float)coinsEarned;
+            float cE = coinsEarned;
             CoinsEarnedOfflineButtonText.text = (cE / 1000f).ToString("###.#") + "k";
             CoinsEarnedOfflineText.text = (cE / 1000f).ToString("###.#") + "k";
         }
