@@ -241,7 +241,7 @@ public class SpinnerShopManager : MonoBehaviour
     {
         // The first spinner is always unlocked, so its lock overlay never shows.
         Spinners[0].transform.GetChild(3).gameObject.SetActive(false); 
-        for (int i = 0; i < 60; i++)
+        for (int i = 0; i < Spinners.Length; i++)
         {
             Spinners[i].transform.GetChild(1).gameObject.SetActive(true);
             Spinners[i].transform.GetChild(0).gameObject.SetActive(false);
